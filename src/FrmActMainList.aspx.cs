@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Text;
-using MyCoreTools;
 
 using System.Data.SqlClient;
 using MyDBTools.DBBaseTool;
@@ -19,15 +18,12 @@ using MyDataPager;
 using MyWebTools;
 using DB.BasicData.DAT;
 
-using MyAutoDataCollection.AutoHtmlRight;
 using DB.LSBAct.DAT;
 using MySessionTools;
-using DB.AddVisa.DAT;
 
 using MyExtensionsTools;
 using MySplitTools;
 
-using MyAutoDataCollection.AutoDataEntry;
 
 using DB.sysMenu.DAT;
 using BL.ActFun.Biz;

@@ -3,7 +3,6 @@ using System.Text;
 using System.Data;
 using MyDBTools.DBBaseTool;
 using MyDBTools; 
-using MyCoreTools;
 using MySessionTools;
 using MyExtensionsTools;
 
