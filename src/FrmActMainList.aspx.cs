@@ -115,9 +115,7 @@ namespace UI.AddVisa.Web
         #region BindGrid1Data 綁定資料
         private void BindGrid1Data()
         {
-            DataTable Grid1DT = null;
-
-            Grid1DT = LoadGrid1Data();
+            DataTable Grid1DT = LoadGrid1Data();
 
             this.GridView1.DataSource = Grid1DT;
             this.GridView1.DataBind();
@@ -278,16 +276,10 @@ namespace UI.AddVisa.Web
             strWhereTxt += @" And isnull(M.acmFormName,'') = '' ";
 
 
-            DataTable tmpDT = null;
-            string strOrderTxt;
-             
-            tmpDT = null;
-            strOrderTxt = " acmWordNum Desc ";
+            string strOrderTxt = " acmWordNum Desc ";
 
             // The pager is passed by ref so the select can set its paging state from the query.
-            tmpDT = actMain.GetSelectDT(ref MyDataPager1, ExtenNum.ToMyInteger(SessionManager.Default_Year), ParmC, null, strWhereTxt, strOrderTxt, null, null);
-
-            return tmpDT;
+            return actMain.GetSelectDT(ref MyDataPager1, ExtenNum.ToMyInteger(SessionManager.Default_Year), ParmC, null, strWhereTxt, strOrderTxt, null, null);
         }
         #endregion
 

@@ -56,17 +56,14 @@ namespace UI.AddVisa.Web
             // Without a case number nothing is bound, so the grid keeps whatever it showed before.
             if (!string.IsNullOrEmpty(strDefAcmWordNum))
             {
-                DataTable dt=null;
-
-                string strWhereTxt = null;
                 // A case's family key is its top number, else its source number, else its own
                 // number. This condition returns every voucher line whose case shares the family
                 // key of the case given in @parAcmTopWordNum. If that case does not exist in the
                 // same year, the subquery gives NULL and no rows match.
-                strWhereTxt = " And IsNull(IsNull(M.acmTopWordNum, M.acmSourWordNum), M.acmWordNum)=(Select IsNull(IsNull(MD.acmTopWordNum, MD.acmSourWordNum), MD.acmWordNum) From actMain MD Where MD.acmYear=M.acmYear And  MD.acmWordNum=@parAcmTopWordNum)";
+                string strWhereTxt = " And IsNull(IsNull(M.acmTopWordNum, M.acmSourWordNum), M.acmWordNum)=(Select IsNull(IsNull(MD.acmTopWordNum, MD.acmSourWordNum), MD.acmWordNum) From actMain MD Where MD.acmYear=M.acmYear And  MD.acmWordNum=@parAcmTopWordNum)";
                  
                 // The year that is passed in becomes @parAcmYear, which restricts M in the join.
-                dt = GetSelectDT(intDefAcmYear, strDefAcmWordNum, strWhereTxt, null);
+                DataTable dt = GetSelectDT(intDefAcmYear, strDefAcmWordNum, strWhereTxt, null);
 
                 this.GridView1.DataSource = dt;
                 this.GridView1.DataBind();
@@ -79,7 +76,6 @@ namespace UI.AddVisa.Web
         /// <returns></returns>
         private string GetAcmTopWordNum()
         {
-            string strVal = null;
             string strSqlTxt = @"
                             Select Distinct Top 1 IsNull(IsNull(M.acmTopWordNum, M.acmSourWordNum), M.acmWordNum) 
                             From actMain M
@@ -94,9 +90,7 @@ namespace UI.AddVisa.Web
             parWhereC.Add(DBSQLTool.GetSqlParameter("@parAcmWordNum", strDefAcmWordNum, SqlDbType.VarChar));
             // If no row is found, GetDBVal's result decides what happens, and ToString is called
             // on it directly.
-            strVal = DBSQLTool.GetDBVal(strSqlTxt, parWhereC).ToString();
-
-            return strVal;
+            return DBSQLTool.GetDBVal(strSqlTxt, parWhereC).ToString();
         }
 
         /// <summary>
@@ -114,10 +108,7 @@ namespace UI.AddVisa.Web
 
             parWhereC.Add(DBSQLTool.GetSqlParameter("@parAcmYear", parAcmYear, SqlDbType.SmallInt));
             parWhereC.Add(DBSQLTool.GetSqlParameter("@parAcmTopWordNum", parAcmTopWordNum, SqlDbType.VarChar));
-            DataTable dt = null;
-            dt = DBSQLTool.GetDBTable(strSqlTxt, parWhereC);
-
-            return dt;
+            return DBSQLTool.GetDBTable(strSqlTxt, parWhereC);
         }
 
         /// <summary>
