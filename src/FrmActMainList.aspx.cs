@@ -190,9 +190,7 @@ namespace UI.AddVisa.Web
 
 
                 PlanOulCodeTool.SplitCode(DDLPlan.SelectedValue, ref intPlanVer, ref strPlanCode);
-                // Non-short-circuit & works here only because both sides are plain bools with no
-                // side effects.
-                if (intPlanVer > 0 & flag_Year)
+                if (intPlanVer > 0 && flag_Year)
                 {
                     strWhereTxt += @" And  V.acvOutlayYear =@parAcvOutlayYear ";
                     ParmC.Add(DBSQLTool.GetSqlParameter("@parAcvOutlayYear", intPlanVer, SqlDbType.SmallInt));
@@ -213,7 +211,7 @@ namespace UI.AddVisa.Web
                 string strOulCode = "";
 
                 PlanOulCodeTool.SplitCode(DDLOul.SelectedValue, ref intOulVer, ref strOulCode);
-                if (intOulVer > 0 & flag_Year)
+                if (intOulVer > 0 && flag_Year)
                 {
                     strWhereTxt += @" And  V.acvOutlayYear =@parAcvOutlayYear ";
                     ParmC.Add(DBSQLTool.GetSqlParameter("@parAcvOutlayYear", intOulVer, SqlDbType.SmallInt));
