@@ -351,8 +351,8 @@ namespace UI.AddVisa.Web
                 HyperLink HLView = (HyperLink)e.Row.FindControl("HLView");
                 // A power number of 0 is sent as 1. A positive result shows btnView instead of the
                 // copy link; otherwise the row links to copying the case in the proxy page.
-                int result = DataChecker.CheckActNotPowerCnt(intDefYear, LBdgAcmWordNum.Text.Trim(), 0, intUsrNo, intUsePowerNo == 0 ? 1 : intUsePowerNo, "Default");
-                if (result > 0)
+                int intNotPowerCnt = DataChecker.CheckActNotPowerCnt(intDefYear, LBdgAcmWordNum.Text.Trim(), 0, intUsrNo, intUsePowerNo == 0 ? 1 : intUsePowerNo, "Default");
+                if (intNotPowerCnt > 0)
                 {
                     btnView.Visible = true;
                     HLView.Visible = false;
