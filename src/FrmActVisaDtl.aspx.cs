@@ -30,7 +30,7 @@ namespace UI.AddVisa.Web
             // A missing or non-numeric acmYear leaves 0, which falls back to the session default
             // year.
             int.TryParse(strDefAcmYear, out intDefAcmYear);
-            if (intDefAcmYear == 0) intDefAcmYear = MyExtensionsTools.ExtenNum.ToMyInteger(SessionManager.Default_Year);
+            if (intDefAcmYear == 0) intDefAcmYear = ExtenNum.ToMyInteger(SessionManager.Default_Year);
             if (intDefAcmYear == 0)
             {
                 // Last fallback uses the ROC calendar year: for example, 2015 minus 1911 gives
