@@ -255,7 +255,7 @@ namespace UI.AddVisa.Web
             //納保金
             if (ExtenNum.ToMyDouble(ExtenNum.ToMyNumberNonFormat(TBMoney.Text)) > 0d){
                 strWhereTxt += @" And M.acmMoney = @parAcmMoney ";
-                ParmC.Add(DBSQLTool.GetSqlParameter("@parAcmMoney", ExtenNum.ToMyDouble(ExtenNum.ToMyNumberNonFormat(TBMoney.Text)), SqlDbType.NVarChar));
+                ParmC.Add(DBSQLTool.GetSqlParameter("@parAcmMoney", ExtenNum.ToMyDouble(ExtenNum.ToMyNumberNonFormat(TBMoney.Text)), SqlDbType.Money));
             }
             //執行經費
             if (ExtenNum.ToMyDouble(ExtenNum.ToMyNumberNonFormat(TBacvMoney.Text)) > 0d)

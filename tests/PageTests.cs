@@ -144,6 +144,9 @@ namespace AddVisa.Tests
             Assert.DoesNotContain(">A003<", strHtml);
             Assert.DoesNotContain(">B001<", strHtml);
             Assert.DoesNotContain(">C00", strHtml);
+
+            strHtml = Post("FrmActMainList.aspx", Get("FrmActMainList.aspx"), "TBMoney", "12,345,678,901,234.56", "btnList", "列表");
+            Assert.Contains(">A003<", strHtml);
         }
 
         [Fact]

@@ -9,7 +9,7 @@ INSERT INTO codDepPlanOutlay VALUES ('U01', 115, 'P01', 'O01'), ('U02', 115, 'P0
 -- and cases that the list leaves out by kind or form name; N01..N10 fill a second page
 INSERT INTO actMain (acmYear, acmNo, acmWordNum, acmTopWordNum, acmSourWordNum, acmEmpNo, acmMoney, acmKidNum, acmFormName, acmMemo) VALUES
   (115, 1, 'A001', NULL, NULL, 1, 1500, NULL, NULL, 'memo'), (115, 2, 'A002', 'A001', NULL, 2, 1500, NULL, NULL, 'memo'),
-  (115, 3, 'A003', NULL, 'A001', 1, 2000, NULL, NULL, 'memo'), (115, 4, 'B001', NULL, NULL, 1, 1500, 'TCase', NULL, 'memo'),
+  (115, 3, 'A003', NULL, 'A001', 1, 12345678901234.56, NULL, NULL, 'memo'), (115, 4, 'B001', NULL, NULL, 1, 1500, 'TCase', NULL, 'memo'),
   (115, 5, 'C001', NULL, NULL, 1, 1500, 'TOther', NULL, 'memo'), (115, 6, 'C002', NULL, NULL, 1, 1500, 'Other', NULL, 'memo'),
   (115, 7, 'C003', NULL, NULL, 1, 1500, NULL, 'Form', 'memo'), (114, 1, 'A001', NULL, NULL, 1, 1500, NULL, NULL, 'memo');
 WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 10)
